@@ -91,6 +91,7 @@ namespace IxtaTro
 
         private void Wln(string s)
         {
+            textBox1.AppendText(s + System.Environment.NewLine);
         }
 
         /// <summary>
@@ -327,6 +328,10 @@ namespace IxtaTro
             list_ent.Clear();
             list_sal.Clear();
             frmOpciones.listLectoras.Items.Clear();
+            frmOpciones.listLectorasEntrada.Items.Clear();
+            frmOpciones.listLectorasSalida.Items.Clear();
+            frmOpciones.comboLectoraEntrada.Items.Clear();
+            frmOpciones.comboLectoraSalida.Items.Clear();
 
             // The entry and exit combos are filled in ReaderList order, so a combo index is used
             // later as an index into ReaderList.
@@ -1073,8 +1078,8 @@ namespace IxtaTro
                 readerdesc_s = ClassOnGuardEnvironment.ReaderList[frmOpciones.comboLectoraSalida.SelectedIndex].readerdesc;
                 panelid_s = ClassOnGuardEnvironment.ReaderList[frmOpciones.comboLectoraSalida.SelectedIndex].panelid;
 
-                Wln("Lectora de salida seleccionada: " + readerdesc + " (id=" + readerid.ToString()
-                                + ", panel=" + panelid.ToString() + ")");
+                Wln("Lectora de salida seleccionada: " + readerdesc_s + " (id=" + readerid_s.ToString()
+                                + ", panel=" + panelid_s.ToString() + ")");
             }
 
             else

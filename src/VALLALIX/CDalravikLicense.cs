@@ -721,6 +721,7 @@ public static bool EsValidoCPU(string licencia, DateTime Fecha, string empresa, 
 bool eq=false;
 byte[] version = ObtenerVersion();
 byte[]cpu=obtenerCPU();
+if (cpu == null) return false;//no se pudo leer el identificador del CPU
 if (licencia==CDalravikLicense.CalcularClave(cpu,version,Fecha,empresa,producto))
     {
 	
