@@ -13,8 +13,8 @@ namespace IxtaTro
         {
             InitializeComponent();
             Assembly ensamblado = Assembly.GetExecutingAssembly();
-            this.Text = "Acerca de " + Atributo<AssemblyProductAttribute>(ensamblado, a => a.Product);
             this.labelProductName.Text = Atributo<AssemblyProductAttribute>(ensamblado, a => a.Product);
+            this.Text = "Acerca de " + this.labelProductName.Text;
             this.labelVersion.Text = "Versión " + ensamblado.GetName().Version.ToString();
             this.labelCopyright.Text = Atributo<AssemblyCopyrightAttribute>(ensamblado, a => a.Copyright);
             this.labelCompanyName.Text = Atributo<AssemblyCompanyAttribute>(ensamblado, a => a.Company);
