@@ -135,11 +135,12 @@ namespace IxtaTro
 
             formato.Alignment = alineacion;
 
-            // The text is aligned inside a box that runs from CurrentX to the printable width.
+            // The text is aligned inside a box that runs from CurrentX to the right margin.
             g.DrawString(s, font, System.Drawing.Brushes.Black,
                 new RectangleF( datosPagina.CurrentX, datosPagina.CurrentY,
-                    datosPagina.AnchoAreaImpresion - datosPagina.CurrentX,
+                    datosPagina.AnchoPagina - datosPagina.MargenX2 - datosPagina.CurrentX,
                     texto_size.Height), formato);
+            formato.Dispose();
             datosPagina.CurrentX = datosPagina.MargenX1;
             datosPagina.CurrentY += texto_size.Height;
 
@@ -234,12 +235,15 @@ namespace IxtaTro
 
             if (datosPagina.CurrentX + ancho_columna_cm > datosPagina.AnchoPagina - datosPagina.MargenX2)
             {
-                ancho_columna_cm = datosPagina.AnchoPagina - datosPagina.CurrentX + 1;
+                // The column ends at the right margin; the one unit past it makes the check below
+                // start a new line.
+                ancho_columna_cm = datosPagina.AnchoPagina - datosPagina.MargenX2 - datosPagina.CurrentX + 1;
             }
 
             g.DrawString(s, font, System.Drawing.Brushes.Black,
                 new RectangleF(datosPagina.CurrentX, datosPagina.CurrentY,
                     ancho_columna_cm, texto_size.Height), formato);
+            formato.Dispose();
 
             datosPagina.CurrentX += ancho_columna_cm;
 
@@ -292,7 +296,7 @@ namespace IxtaTro
             {
                 ponerFuenteTitulo();
                 datosPagina.CurrentX = datosPagina.MargenX1;
-                ImprimirColumnaYCambiarPagina(Titulo, g, datosPagina.AnchoAreaImpresion, StringAlignment.Center);
+                ImprimirRenglonYCambiarPagina(Titulo, g, StringAlignment.Center);
                 reescribir_margen = true;
             }
 
@@ -300,7 +304,7 @@ namespace IxtaTro
             {
                 ponerFuenteSubtitulo();
                 datosPagina.CurrentX = datosPagina.MargenX1;
-                ImprimirColumnaYCambiarPagina(Subtitulo, g, datosPagina.AnchoAreaImpresion, StringAlignment.Center);
+                ImprimirRenglonYCambiarPagina(Subtitulo, g, StringAlignment.Center);
                 reescribir_margen = true;
             }
 
@@ -445,6 +449,7 @@ namespace IxtaTro
                 }
                 g.DrawLine(System.Drawing.Pens.Gray, datosPagina.AnchoPagina - datosPagina.MargenX2, y1, datosPagina.AnchoPagina - datosPagina.MargenX2, y2);
             }
+            formato.Dispose();
             return i;
         }
     }

@@ -383,6 +383,7 @@ namespace IxtaTro
             int time = sqlCSB.ConnectTimeout;
             // The connection attempt waits up to 30 seconds.
             sqlCSB.ConnectTimeout = 30;
+            if (conn != null) conn.Close();
             conn = new SqlConnection(sqlCSB.ConnectionString);
             try
             {
@@ -436,6 +437,7 @@ namespace IxtaTro
 
             int time = sqlCSB.ConnectTimeout;
             sqlCSB.ConnectTimeout = 30;
+            if (conn != null) conn.Close();
             conn = new SqlConnection(sqlCSB.ConnectionString);
             try
             {
@@ -904,11 +906,14 @@ namespace IxtaTro
                         //PARA QUE SE PUEDA DETENER EL PROCESO EN MITAD DE LA CARGA Y NO ESTORBAR!
                         (sender as BackgroundWorker).ReportProgress(cuenta_eventos / 10, "Cargando " + cuenta_eventos.ToString() + "...");
                 }
-                // Cancellation is checked after every row. On cancel the count is set to 0 and the
-                // lists keep the rows loaded so far.
+                // Cancellation is checked after every row. On cancel the count is set to 0, the
+                // lists keep the rows loaded so far, the reader is closed and the run is marked as
+                // cancelled.
                 if ((sender as BackgroundWorker).CancellationPending)
                 {
                     cuenta_eventos = 0;
+                    sqlDR.Close();
+                    e.Cancel = true;
                     (sender as BackgroundWorker).ReportProgress(100, "Cancelado.");
                     return;
                 }               

@@ -474,6 +474,11 @@ namespace IxtaTro
             //  Fuera del periodo, no agrega
             if ((dt.Date >= this.fecha1 && dt.Date <= this.fecha2.AddDays(1)) == false) return false;
 
+            // Una salida del día siguiente al periodo sólo cierra un par abierto del último día
+            if (dt.Date > this.fecha2)
+                return DayList.Count > 0 && DayList[DayList.Count - 1].LastPair != null
+                    && !DayList[DayList.Count - 1].LastPair.ExitOk && DayList[DayList.Count - 1].AddExit(dt);
+
             for (int i = 0; i < DayList.Count; i++)
             {
                 if (DayList[i].Date.Date == dt.Date)
@@ -487,8 +492,8 @@ namespace IxtaTro
                         // Checa si existe un día anterior
                         if (i > 0)
                         {
-                            // Si el día anterior tiene un par, agrega la salida en el día anterior
-                            if ( DayList[i-1].LastPair != null)
+                            // Si el día anterior tiene un par abierto, agrega la salida en el día anterior
+                            if ( DayList[i-1].LastPair != null && !DayList[i-1].LastPair.ExitOk)
                             {
                                 // The exit lands on the next calendar day. The pair's Exit setter
                                 // accepts it because it is later than the entry.
@@ -496,7 +501,7 @@ namespace IxtaTro
                             }
                             else
                             {
-                                // Si el día anterior no tiene pares considerar esa última como la entrada
+                                // Si el día anterior no tiene un par abierto considerar esa última como la entrada
                                 DayList[i].AddEntry(dt);
                                 DayList[i].AddExit(dt);
                             }

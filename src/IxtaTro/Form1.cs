@@ -59,9 +59,18 @@ namespace IxtaTro
             btnActualizar.Enabled = true;
             actualizarReporteToolStripMenuItem.Enabled = true;
 
-            // cuenta_eventos is read after the worker ends; a cancelled or failed run still
-            // reaches this handler, and the status text above says the data loaded either way.
-            if (ClassOnGuardEnvironment.cuenta_eventos > 0)
+            // cuenta_eventos is read after the worker ends; a failed or cancelled run says so
+            // instead and leaves the grids as they were.
+            if (e.Error != null)
+            {
+                lblEstado.Text = "Error al actualizar.";
+                MessageBox.Show("Error al actualizar: " + e.Error.Message);
+            }
+            else if (e.Cancelled)
+            {
+                lblEstado.Text = "Cancelado.";
+            }
+            else if (ClassOnGuardEnvironment.cuenta_eventos > 0)
             {
                 // Runs on the UI thread, after the worker finishes, so the grids and combo can be
                 // touched here; it is skipped when no events were counted, leaving the old summary
@@ -1013,6 +1022,10 @@ namespace IxtaTro
             catch (Exception ex)
             {
                 MessageBox.Show("Error al actualizar: " + ex.Message);
+                // Nothing was started, so Actualizar is offered again.
+                lblCancelar.Visible = false;
+                btnActualizar.Enabled = true;
+                actualizarReporteToolStripMenuItem.Enabled = true;
             }
         }
 
@@ -1156,11 +1169,13 @@ namespace IxtaTro
             catch (SqlException ex)
             {
                 Wln(ex.Message);
+                MessageBox.Show("Error SQL: " + ex.Message);
             }
 
             catch (ArgumentOutOfRangeException ex)
             {
                 Wln(ex.Message);
+                MessageBox.Show("Error: " + ex.Message);
             }
             catch (InvalidOperationException ex)
             {
@@ -1197,10 +1212,11 @@ namespace IxtaTro
 
         private void EjecutarSQL(string comando, DataGridView DGV)
         {
+            SqlDataReader reader = null;
             try
             {
                 // The query text is sent exactly as typed, without parameters.
-                SqlDataReader reader = ClassOnGuardEnvironment.EjecutarComando(comando.Trim());
+                reader = ClassOnGuardEnvironment.EjecutarComando(comando.Trim());
 
                 DGV.Rows.Clear();
                 DGV.Columns.Clear();
@@ -1227,14 +1243,19 @@ namespace IxtaTro
                 MessageBox.Show("Excepcion no controlada: " + ex.Message);
 
             }
+            finally
+            {
+                if (reader != null) reader.Close();
+            }
 
         }
 
         private void btnEjecutarSQL_Click(object sender, EventArgs e)
         {
+            SqlDataReader reader = null;
             try
             {
-                SqlDataReader reader = ClassOnGuardEnvironment.EjecutarComando(txtSQL.Text.Trim());
+                reader = ClassOnGuardEnvironment.EjecutarComando(txtSQL.Text.Trim());
 
                 dgSQL.Rows.Clear();
                 dgSQL.Columns.Clear();
@@ -1260,6 +1281,10 @@ namespace IxtaTro
             {
                 MessageBox.Show("Excepcion no controlada: " + ex.Message);
 
+            }
+            finally
+            {
+                if (reader != null) reader.Close();
             }
 
         }
@@ -1773,12 +1798,13 @@ namespace IxtaTro
         }
 
 
-        private void ExportarDataGrid(string archivo, DataGridView dgv, char separador)
+        private bool ExportarDataGrid(string archivo, DataGridView dgv, char separador)
         {
+            // The writer is closed also when an exception occurs partway through the export.
+            StreamWriter writer = null;
             try
             {
-                // The writer is not closed when an exception occurs partway through the export.
-                StreamWriter writer = File.CreateText(archivo);
+                writer = File.CreateText(archivo);
 
                 string cadena;
 
@@ -1823,10 +1849,16 @@ namespace IxtaTro
                 }
 
                 writer.Close();
+                return true;
             }
             catch (IOException ex)
             {
                 MessageBox.Show("Error: " + ex.Message);
+                return false;
+            }
+            finally
+            {
+                if (writer != null) writer.Close();
             }
         }
 
@@ -1836,9 +1868,8 @@ namespace IxtaTro
             {
                 try
                 {
-                    ExportarDataGrid(saveFileDialog2.FileName, dgResumen2, '\t');
-
-                    MessageBox.Show("El archivo ha sido guardado correctamente.", "Informacion", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    if (ExportarDataGrid(saveFileDialog2.FileName, dgResumen2, '\t'))
+                        MessageBox.Show("El archivo ha sido guardado correctamente.", "Informacion", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
                 catch (Exception ex)
                 {
@@ -1864,8 +1895,8 @@ namespace IxtaTro
 
         private void eliminarEstaColumnaToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            // CurrentCell is null when the grid has no cells.
-            if (!(dgResumen2.CurrentCell.ColumnIndex < 0))
+            // CurrentCell is null when the grid has no cells; then nothing is hidden.
+            if (dgResumen2.CurrentCell != null && !(dgResumen2.CurrentCell.ColumnIndex < 0))
                 dgResumen2.Columns.RemoveAt(dgResumen2.CurrentCell.ColumnIndex);
         }
 

@@ -49,6 +49,15 @@ namespace IxtaTro.Tests
             Assert.Equal(3, e.periodo.DiasTotales);
             Assert.Equal(2, e.DiasAsistidos);
             Assert.Equal(8.0, e.periodo.HorasTotales);
+
+            // The last night of the period closes on the morning after it; a later exit that day
+            // is outside the period.
+            CEmployee u = Empleado(1);
+            u.AgregarEntrada(Utc(Lunes.AddHours(22)));
+            u.AgregarSalida(Utc(Lunes.AddDays(1).AddHours(2)));
+            u.AgregarSalida(Utc(Lunes.AddDays(1).AddHours(9)));
+            Assert.Equal(Lunes.AddDays(1).AddHours(2), u.periodo.DayList.Single().TimePairList.Single().Exit);
+            Assert.Equal(4.0, u.periodo.HorasTotales);
         }
 
         [Fact]
@@ -72,6 +81,12 @@ namespace IxtaTro.Tests
             s.AgregarSalida(Utc(ocho));
             Assert.Equal(ocho, s.periodo.DayList[0].TimePairList.Single().Entry);
             Assert.Equal(0.0, s.periodo.HorasTotales);
+
+            // So does a first exit of the day after a day whose pair is closed.
+            e.AgregarSalida(Utc(ocho.AddDays(1)));
+            Assert.Equal(ocho.AddHours(9), par.Exit);
+            Assert.Equal(ocho.AddDays(1), e.periodo.DayList[1].TimePairList.Single().Entry);
+            Assert.Equal(9.0, e.periodo.HorasTotales);
         }
 
         static void Abrir(BaseDeDatos bd, bool sinSSNO, int dept, string catalogo = "OnGuardDB")
@@ -143,7 +158,7 @@ namespace IxtaTro.Tests
         public void Impresion_CadaPaginaDevuelveElSiguienteRenglon()
         {
             using (var dgv = new DataGridView { AllowUserToAddRows = false })
-            using (var bmp = new Bitmap(10, 10))
+            using (var bmp = new Bitmap(850, 400))
             using (Graphics g = Graphics.FromImage(bmp))
             {
                 dgv.Columns.Add("a", "Clave");
@@ -162,6 +177,13 @@ namespace IxtaTro.Tests
                 Assert.Equal(60, siguientes.Last());
                 Assert.True(siguientes.Zip(siguientes.Skip(1), (a, b) => b > a).All(x => x));
                 Assert.True(siguientes[0] < siguientes[1] - siguientes[0], "el título ocupa lugar sólo en la primera página");
+
+                // The title is centred between the margins of the 850-wide page.
+                g.Clear(Color.White);
+                reporte.fontTitle = new Font("Arial", 14, FontStyle.Bold);
+                reporte.ImprimirDataGridView(g, dgv, 0, true, "TITULO CENTRADO", "", "");
+                int[] tinta = Enumerable.Range(0, 850).Where(x => Enumerable.Range(60, 15).Any(y => bmp.GetPixel(x, y).R < 128)).ToArray();
+                Assert.InRange((tinta.First() + tinta.Last()) / 2.0, 420, 430);
             }
         }
     }

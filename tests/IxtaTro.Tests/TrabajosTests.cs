@@ -223,6 +223,34 @@ namespace IxtaTro.Tests
                     p.Clic("btnActualizar_Click");
                     Assert.Equal(new[] { "No hay suficientes lectoras seleccionadas, vaya a opciones y configure lectoras de entrada y salida." }, p.Mensajes);
                 }
+
+                // Enough events that the load is still running when Cancelar is clicked.
+                bd.Ejecutar("WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < 20000) INSERT INTO EVENTS SELECT 100 + i, @p0, 0, 1, 5001, 1, 1 FROM n",
+                    TimeZone.CurrentTimeZone.ToUniversalTime(Domingo.AddDays(1).AddHours(12)).ToString("yyyy-MM-dd HH:mm:ss"));
+                using (Pantalla p = new Pantalla(bd, ConLectoras).Entrar())
+                {
+                    p.Control<DateTimePicker>("dtFecha1").Value = Domingo;
+                    p.Control<DateTimePicker>("dtFecha2").Value = Domingo.AddDays(6);
+                    p.Clic("btnActualizar_Click");
+                    p.Clic("lblCancelar_Click");
+                    p.Esperar(() => p.Control<ToolStripButton>("btnActualizar").Enabled);
+                    Assert.Equal("Cancelado.", p.Control<ToolStripStatusLabel>("lblEstado").Text);
+                    Assert.Empty(p.Mensajes);
+
+                    p.Actualizar(Domingo, Domingo.AddDays(6));
+                    Assert.Empty(p.Mensajes);
+                    Assert.Equal(2, p.Resumen.Rows.Count);
+
+                    bd.Ejecutar("DROP TABLE EVENTYPE");
+                    p.Actualizar(Domingo, Domingo.AddDays(6));
+                    Assert.StartsWith("Error al actualizar: ", p.Mensajes.Single());
+                    Assert.Contains("no such table: eventype", p.Mensajes.Single());
+
+                    bd.Ejecutar("DROP TABLE UDFEMP");
+                    p.Actualizar(Domingo, Domingo.AddDays(6));
+                    Assert.Equal(2, p.Mensajes.Count);
+                    Assert.Contains("no such table: UDFEMP", p.Mensajes[1]);
+                }
             }
         }
 
@@ -242,6 +270,10 @@ namespace IxtaTro.Tests
                 Assert.Equal("3 checadas", datos.Rows[1].Cells[6].Value);
                 Assert.Equal(5, ClassOnGuardEnvironment.EmpList[0].periodo.DiasAsistidos);
                 Assert.Contains("Lectora de salida seleccionada: Puerta salida (id=2, panel=1)", p.Control<TextBox>("textBox1").Text);
+
+                bd.Ejecutar("DROP TABLE EVENTYPE");
+                p.Actualizar(Domingo, Domingo.AddDays(6));
+                Assert.StartsWith("Error SQL: ", p.Mensajes.Single());
             }
         }
 
@@ -362,6 +394,10 @@ namespace IxtaTro.Tests
                 p.Clic("eliminarEstaColumnaToolStripMenuItem_Click");
                 Assert.Equal(18, r.Columns.Count);
                 Assert.DoesNotContain(r.Columns.Cast<DataGridViewColumn>(), c => c.HeaderText == "Título");
+
+                r.Rows.Clear();
+                p.Clic("eliminarEstaColumnaToolStripMenuItem_Click");
+                Assert.Equal(18, r.Columns.Count);
             }
         }
 
