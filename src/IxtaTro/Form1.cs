@@ -23,7 +23,7 @@ namespace IxtaTro
         private const int index_tabHorasTotales = 0;
         private const int index_tabPorPersona = 1;
 
-        private int tipoRango = 1;
+        private int tipoRango = rangoEstaSemana;
 
         List<CReader> list_ent = new List<CReader>();
         List<CReader> list_sal = new List<CReader>();
@@ -1310,7 +1310,7 @@ namespace IxtaTro
         {
             switch (tabControl1.SelectedIndex)
             {
-                case 0:
+                case index_tabHorasTotales:
                     printPreviewDialog1.Document = printDocument1;
                     printDialog1.Document = printDocument1;
 
@@ -1320,7 +1320,7 @@ namespace IxtaTro
                     }
 
                     break;
-                case 1:
+                case index_tabPorPersona:
 
                     printPreviewDialog1.Document = printDocument2;
                     printDialog1.Document = printDocument2;
@@ -1655,7 +1655,7 @@ namespace IxtaTro
 
             switch (tabControl1.SelectedIndex)
             {
-                case 0:
+                case index_tabHorasTotales:
                     pageSetupDialog1.Document = printDocument1;
                     printPreviewDialog1.Document = printDocument1;
 
@@ -1666,7 +1666,7 @@ namespace IxtaTro
                     }
 
                     break;
-                case 1:
+                case index_tabPorPersona:
 
                     pageSetupDialog1.Document = printDocument2;
                     printPreviewDialog1.Document = printDocument2;
