@@ -380,7 +380,6 @@ namespace IxtaTro
             sqlCSB.DataSource = sserver;
             sqlCSB.InitialCatalog =  catalog;
 
-            int time = sqlCSB.ConnectTimeout;
             // The connection attempt waits up to 30 seconds.
             sqlCSB.ConnectTimeout = 30;
             if (conn != null) conn.Close();
@@ -435,7 +434,6 @@ namespace IxtaTro
             sqlCSB.UserID = uuser;
             sqlCSB.Password = ppassword;
 
-            int time = sqlCSB.ConnectTimeout;
             sqlCSB.ConnectTimeout = 30;
             if (conn != null) conn.Close();
             conn = new SqlConnection(sqlCSB.ConnectionString);
