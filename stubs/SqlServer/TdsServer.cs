@@ -17,6 +17,9 @@ namespace SqlServerStandIn
     {
         public const string ServerVersion = "16.00.1000";
 
+        /// <summary>The collation sent at login and with each text column: 0x0409 (en-US), case-insensitive.</summary>
+        private static readonly byte[] Collation = { 0x09, 0x04, 0xD0, 0x00, 0x34 };
+
         private readonly string login, password, catalog, databaseFile;
         private readonly TcpListener listener;
 
@@ -198,7 +201,7 @@ namespace SqlServerStandIn
                 Send(((MemoryStream)tokens.BaseStream).ToArray());
             }
 
-            /// <summary>Sends a tabular result split into packets of the negotiated size.</summary>
+            /// <summary>Sends one reply message split into packets of the negotiated size.</summary>
             private void Send(byte[] payload)
             {
                 int chunk = packetSize - 8;
@@ -276,7 +279,7 @@ namespace SqlServerStandIn
                 int requested = (int)BitConverter.ToUInt32(message, 8);
                 int negotiated = requested >= 512 && requested <= 32767 ? requested : 4096;
                 EnvChange(tokens, 1, Unicode(server.catalog), Unicode("master"));
-                EnvChange(tokens, 7, new byte[] { 0x09, 0x04, 0xD0, 0x00, 0x34 }, new byte[0]);
+                EnvChange(tokens, 7, Collation, new byte[0]);
                 EnvChange(tokens, 4, Unicode(negotiated.ToString()), Unicode(packetSize.ToString()));
 
                 var ack = new BinaryWriter(new MemoryStream(), Encoding.Unicode);
@@ -458,7 +461,7 @@ namespace SqlServerStandIn
                         default:
                             w.Write((byte)0xE7);
                             w.Write((ushort)(kinds[c] == Kind.NVarCharMax ? 0xFFFF : 8000));
-                            w.Write(new byte[] { 0x09, 0x04, 0xD0, 0x00, 0x34 }); // collation
+                            w.Write(Collation);
                             break;
                     }
                     BVarChar(w, names[c]);
