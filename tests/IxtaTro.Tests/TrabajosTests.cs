@@ -468,7 +468,7 @@ namespace IxtaTro.Tests
             {
                 using (Pantalla p = new Pantalla(bd).Entrar())
                 {
-                    Llamar(p, "otroRangoDeFechasToolStripMenuItem");
+                    p.Llamar("estasemanaToolStripMenuItem_Click", p.Control<ToolStripMenuItem>("otroRangoDeFechasToolStripMenuItem"), EventArgs.Empty);
                     p.Control<DateTimePicker>("dtFecha1").Value = Domingo;
                     p.Control<DateTimePicker>("dtFecha2").Value = Domingo.AddDays(10);
                     p.Clic("salirToolStripMenuItem_Click");
@@ -483,11 +483,6 @@ namespace IxtaTro.Tests
                     Assert.True(p.Control<ToolStripMenuItem>("otroRangoDeFechasToolStripMenuItem").Checked);
                 }
             }
-        }
-
-        static void Llamar(Pantalla p, string menu)
-        {
-            p.Llamar("estasemanaToolStripMenuItem_Click", p.Control<ToolStripMenuItem>(menu), EventArgs.Empty);
         }
 
         [Fact]
